@@ -51,5 +51,12 @@ public class HeliScriptInvoke : MonoBehaviour {
 		ArrivingScript.enabled = true;
 		
 	}
+	public virtual void  StartHeliAudio (){
+		audio.clip = enemyHeliAudio;
+		audio.Play();
+	}
+	public virtual void  StopHeliAudio (){
+		audio.Stop();
+	}
 	public virtual void Main(){}
 }
