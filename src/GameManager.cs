@@ -495,7 +495,7 @@ public class GameManager : MonoBehaviour
 				HitEnemy1 ();
 				break;
 			case "Enemy2":
-				HitEnemy1 ();
+				HitEnemy2 ();
 				break;
 			case "Enemy3":
 				HitEnemy3 ();
