@@ -141,6 +141,7 @@ public class GameManager : MonoBehaviour
 		
 		isPause = false;
 
+		bestScore = PlayerPrefs.GetInt ("bestScore");
 		MAX_HEALTH = 1000;
 		if (PlayerPrefs.GetString ("SoundOn") == "False")
 			AudioListener.volume = 0f;
