@@ -32,7 +32,7 @@ public class GameManager : MonoBehaviour
 	public GameObject enemyModel;
 	Vector2 touchDeltaPosition;
 	int playerGunBurst = 30;
-	int timeReload;
+	float timeReload;
 	int DFireTime;
 	int countReload = 90;
 	int INITIAL_HEALTH = 1000;
@@ -476,7 +476,7 @@ public class GameManager : MonoBehaviour
 	{
 		AudioSource.PlayClipAtPoint (ReloadSound, transform.position);
 		GunMachine.animation.Play ("Reload");
-		timeReload = (int)(Time.time + 4);
+		timeReload = Time.time + 4;
 		isReloadSec = true;
 		countReload -= 0;
 		playerGunBurst = 30;
