@@ -86,15 +86,15 @@ namespace UnityEngine
 				LoadLevel ();
 			Time.frameCount++;
 			Time.time = (float)(Time.frameCount * (double)Step);
-			List<MonoBehaviour> scripts = Live ().SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
+			List<MonoBehaviour> scripts = Active<MonoBehaviour> ();
 			foreach (MonoBehaviour script in scripts)
-				if (script && script.gameObject.inScene && !script.started && script.isActiveAndEnabled) {
+				if (Runs (script) && !script.started) {
 					script.started = true;
 					Call (script, "Start");
 				}
 			Run (scripts, "Update");
 			RunInvokes ();
-			foreach (Routine r in routines.Where (r => r.due <= Time.time + 1e-4f).ToList ())
+			foreach (Routine r in routines.Where (r => Due (r.due)).ToList ())
 				Advance (r);
 			PhysicsStep ();
 			Run (scripts, "LateUpdate");
@@ -102,7 +102,7 @@ namespace UnityEngine
 			Run (scripts, "OnGUI");
 			foreach (Animation animation in Active<Animation> ())
 				animation.Advance (Step);
-			foreach (var d in doomed.Where (d => d.due <= Time.time + 1e-4f).ToList ()) {
+			foreach (var d in doomed.Where (d => Due (d.due)).ToList ()) {
 				doomed.Remove (d);
 				if (d.obj)
 					DestroyNow (d.obj);
@@ -115,9 +115,12 @@ namespace UnityEngine
 		static void Run (List<MonoBehaviour> scripts, string method)
 		{
 			foreach (MonoBehaviour script in scripts)
-				if (script && script.gameObject.inScene && script.started && script.isActiveAndEnabled)
+				if (Runs (script) && script.started)
 					Call (script, method);
 		}
+
+		static bool Runs (MonoBehaviour script) => script && script.gameObject.inScene && script.isActiveAndEnabled;
+		static bool Due (float due) => due <= Time.time + 1e-4f;
 
 		// Calls a script's method by name, as Unity does; an exception is logged and play goes on.
 		internal static bool Call (MonoBehaviour script, string name, params object[] args)
@@ -147,7 +150,7 @@ namespace UnityEngine
 		// Invokes keep firing on a disabled script, as in Unity.
 		static void RunInvokes ()
 		{
-			foreach (Pending p in invokes.Where (p => p.due <= Time.time + 1e-4f).OrderBy (p => p.due).ToList ()) {
+			foreach (Pending p in invokes.Where (p => Due (p.due)).OrderBy (p => p.due).ToList ()) {
 				if (!invokes.Contains (p))
 					continue;
 				if (p.repeat > 0)

@@ -7,11 +7,10 @@ namespace UnityEngine
 {
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-	public enum KeyCode { None, Escape, Space }
+	public enum KeyCode { None, Escape }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
@@ -47,7 +46,7 @@ namespace UnityEngine
 		{
 			var position = new Vector2 (x, Screen.height - y);
 			Vector2 last = fingers [finger - 1]?.position ?? position;
-			fingers [finger - 1] = new Touch { fingerId = finger - 1, position = position, deltaPosition = position - last, phase = phase };
+			fingers [finger - 1] = new Touch { position = position, deltaPosition = position - last, phase = phase };
 			if (finger == 1)
 				mouse = position;
 		}

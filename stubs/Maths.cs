@@ -9,7 +9,6 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
 		public float magnitude => MathF.Sqrt (x * x + y * y);
-		public static Vector2 operator + (Vector2 a, Vector2 b) => new (a.x + b.x, a.y + b.y);
 		public static Vector2 operator - (Vector2 a, Vector2 b) => new (a.x - b.x, a.y - b.y);
 		public static implicit operator Vector2 (Vector3 v) => new (v.x, v.y);
 		public static implicit operator Vector3 (Vector2 v) => new (v.x, v.y, 0);

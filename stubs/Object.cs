@@ -74,7 +74,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody => GetComponent<Rigidbody> ();
 		public Camera camera => GetComponent<Camera> ();
 		public ParticleSystem particleSystem => GetComponent<ParticleSystem> ();
-		public Collider collider => GetComponent<Collider> ();
 
 		public T AddComponent<T> () where T : Component, new() => (T)Attach (new T ());
 		internal Component Attach (Component component)
@@ -134,11 +133,6 @@ namespace UnityEngine
 		public Animation animation => gameObject.animation;
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public Camera camera => gameObject.camera;
-		public ParticleSystem particleSystem => gameObject.particleSystem;
-		public Collider collider => gameObject.collider;
-		public T GetComponent<T> () where T : Component => gameObject.GetComponent<T> ();
-		public Component GetComponent (Type type) => gameObject.GetComponent (type);
-		public Component[] GetComponentsInChildren (Type type) => gameObject.GetComponentsInChildren (type);
 
 		internal virtual Component Copy ()
 		{

@@ -45,7 +45,7 @@ namespace UnityEngine
 		public bool useGravity = true, freezeRotation;
 		public RigidbodyConstraints constraints;
 		public Vector3 velocity;
-		public Vector3 position { get => transform.position; set => transform.position = value; }
+		public Vector3 position => transform.position;
 		public void MovePosition (Vector3 position) => transform.position = position;
 		public void AddForce (Vector3 force) => velocity += force / mass * Engine.Step;
 	}
