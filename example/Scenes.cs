@@ -31,7 +31,7 @@ public static class Scenes
 	}
 
 	// A point at yaw degrees to the right of the player's first view, distance units away.
-	public static Vector3 Ahead (float yaw, float distance, float y = 1) => new (
+	static Vector3 Ahead (float yaw, float distance, float y = 1) => new (
 		PlayerAt.x - distance * MathF.Sin (yaw * Mathf.Deg2Rad), y, PlayerAt.z - distance * MathF.Cos (yaw * Mathf.Deg2Rad));
 
 	static void MainMenu ()
@@ -66,11 +66,7 @@ public static class Scenes
 		Markers (24, -16, -24, -32, -48, 40);
 		Make ("Enemy_Origin_pt6", null, Ahead (-8, 15));
 		TopEnemySpawner spawner = Make ("TopEnemySpawner").AddComponent<TopEnemySpawner> ();
-		spawner.enemy1 = Rifleman ("Soldier1", "Enemy1").gameObject;
-		spawner.enemy2 = Rifleman ("Soldier2", "Enemy2").gameObject;
-		spawner.enemy3 = RocketTrooper ();
-		spawner.enemy4 = Rifleman ("Soldier4", "Enemy1").gameObject;
-		spawner.enemy5 = Rifleman ("Soldier5", "Enemy2").gameObject;
+		(spawner.enemy1, spawner.enemy2, spawner.enemy3, spawner.enemy4, spawner.enemy5) = Squad ();
 		spawner.top_enemy = Rifleman ("TopEnemy", "TopEnemy").gameObject;
 		Make ("EnemyFireSound").AddComponent<AudioSource> ();
 		Make ("GameControllerAdPackage").AddComponent<GameControllerAdPackage> ();
@@ -111,11 +107,7 @@ public static class Scenes
 		Fill (second);
 		Markers (30, -16, -24, 0, -40, 48);
 		EnemyPointSpawner spawner = Make ("EnemyPointSpawner").AddComponent<EnemyPointSpawner> ();
-		spawner.enemy1 = Rifleman ("Soldier1", "Enemy1").gameObject;
-		spawner.enemy2 = Rifleman ("Soldier2", "Enemy2").gameObject;
-		spawner.enemy3 = RocketTrooper ();
-		spawner.enemy4 = Rifleman ("Soldier4", "Enemy1").gameObject;
-		spawner.enemy5 = Rifleman ("Soldier5", "Enemy2").gameObject;
+		(spawner.enemy1, spawner.enemy2, spawner.enemy3, spawner.enemy4, spawner.enemy5) = Squad ();
 		// A crate between the rocket trooper's stand and the player takes its rockets.
 		Target ("Metal", 0, 3);
 		Make ("EnemyFireSound").AddComponent<AudioSource> ();
@@ -189,6 +181,11 @@ public static class Scenes
 		ai.player = player;
 		return Fill (ai);
 	}
+
+	// The five prefabs that a spawner keeps alive; the third is the rocket trooper.
+	static (GameObject, GameObject, GameObject, GameObject, GameObject) Squad () => (
+		Rifleman ("Soldier1", "Enemy1").gameObject, Rifleman ("Soldier2", "Enemy2").gameObject, RocketTrooper (),
+		Rifleman ("Soldier4", "Enemy1").gameObject, Rifleman ("Soldier5", "Enemy2").gameObject);
 
 	// The rocket trooper's prefab, with the Rocket child that its script launches.
 	static GameObject RocketTrooper ()
