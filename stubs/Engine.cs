@@ -208,11 +208,13 @@ namespace UnityEngine
 			foreach (Rigidbody body in Active<Rigidbody> ())
 				body.transform.position += body.velocity * Step;
 			List<Collider> colliders = Active<Collider> ();
+			var boxes = colliders.Select (c => c.Box ()).ToList ();
+			var bodies = colliders.Select (c => (bool)c.rigidbody).ToList ();
 			var now = new HashSet<(Collider, Collider)> ();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++) {
 					Collider a = colliders [i], b = colliders [j];
-					if ((a.rigidbody || b.rigidbody) && a.Overlaps (b) && now.Add ((a, b)) && !touching.Contains ((a, b))) {
+					if ((bodies [i] || bodies [j]) && Collider.Overlap (boxes [i], boxes [j]) && now.Add ((a, b)) && !touching.Contains ((a, b))) {
 						Collide (a.gameObject, b.gameObject);
 						Collide (b.gameObject, a.gameObject);
 					}

@@ -15,17 +15,10 @@ namespace UnityEngine
 			var half = new Vector3 (MathF.Abs (s.x), MathF.Abs (s.y), MathF.Abs (s.z)) / 2;
 			return (middle - half, middle + half);
 		}
-		internal bool Holds (Vector3 p)
-		{
-			var (min, max) = Box ();
-			return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
-		}
-		internal bool Overlaps (Collider other)
-		{
-			var (min, max) = Box ();
-			var (otherMin, otherMax) = other.Box ();
-			return min.x <= otherMax.x && otherMin.x <= max.x && min.y <= otherMax.y && otherMin.y <= max.y && min.z <= otherMax.z && otherMin.z <= max.z;
-		}
+		internal static bool Holds ((Vector3 min, Vector3 max) box, Vector3 p) =>
+			p.x >= box.min.x && p.x <= box.max.x && p.y >= box.min.y && p.y <= box.max.y && p.z >= box.min.z && p.z <= box.max.z;
+		internal static bool Overlap ((Vector3 min, Vector3 max) a, (Vector3 min, Vector3 max) b) =>
+			a.min.x <= b.max.x && b.min.x <= a.max.x && a.min.y <= b.max.y && b.min.y <= a.max.y && a.min.z <= b.max.z && b.min.z <= a.max.z;
 	}
 
 	public class BoxCollider : Collider { }
@@ -71,8 +64,10 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit ();
 			Vector3 d = direction.normalized;
-			foreach (Collider c in Engine.Active<Collider> ().Where (c => !c.Holds (origin))) {
+			foreach (Collider c in Engine.Active<Collider> ()) {
 				var (min, max) = c.Box ();
+				if (Collider.Holds ((min, max), origin))
+					continue;
 				float near = 0, far = float.MaxValue;
 				int axis = -1;
 				for (int i = 0; i < 3 && near <= far; i++) {
