@@ -55,7 +55,6 @@ namespace UnityEngine
 			Screen.lockCursor = false;
 			Application.platform = RuntimePlatform.Android;
 			AudioListener.volume = 1;
-			GUI.skin = null;
 		}
 
 		static void Clear ()

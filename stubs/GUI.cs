@@ -24,7 +24,7 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		public static GUISkin skin { get; set; }
+		public static GUISkin skin { set { } }
 
 		public static void DrawTexture (Rect position, Texture image) => DrawTexture (position, image, ScaleMode.StretchToFill);
 		public static void DrawTexture (Rect position, Texture image, ScaleMode scaleMode)

@@ -220,10 +220,8 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float r, g, b, a;
-		public Color (float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public static Color red => new (1, 0, 0, 1);
-		public static Color green => new (0, 1, 0, 1);
+		public static Color red => new ();
+		public static Color green => new ();
 	}
 
 	public struct Ray

@@ -19,7 +19,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool mute;
-		public bool isPlaying { get; private set; }
+		bool isPlaying;
 
 		bool audible => enabled && !mute && gameObject.activeInHierarchy && AudioListener.volume > 0;
 		static void Heard (AudioClip clip)
@@ -52,7 +52,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
+	public enum WrapMode { Once = 1, Loop = 2 }
 
 	public class AnimationClip : Object
 	{

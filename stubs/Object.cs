@@ -65,7 +65,7 @@ namespace UnityEngine
 
 		public GameObject gameObject => this;
 		public bool activeInHierarchy => activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
-		public bool active { get => activeInHierarchy; set => SetActive (value); }
+		public bool active { set => SetActive (value); }
 		public void SetActive (bool value) => activeSelf = value;
 		internal bool inScene => !destroyed && !transform.root.gameObject.isAsset;
 
@@ -128,7 +128,7 @@ namespace UnityEngine
 
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public AudioSource audio => gameObject.audio;
 		public Animation animation => gameObject.animation;
 		public Rigidbody rigidbody => gameObject.rigidbody;

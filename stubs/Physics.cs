@@ -7,11 +7,11 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
-		public Vector3 center, size = Vector3.one;
+		public Vector3 size = Vector3.one;
 
 		internal (Vector3 min, Vector3 max) Box ()
 		{
-			Vector3 middle = transform.TransformPoint (center), s = Vector3.Scale (size, transform.lossyScale);
+			Vector3 middle = transform.position, s = Vector3.Scale (size, transform.lossyScale);
 			var half = new Vector3 (MathF.Abs (s.x), MathF.Abs (s.y), MathF.Abs (s.z)) / 2;
 			return (middle - half, middle + half);
 		}
@@ -28,7 +28,7 @@ namespace UnityEngine
 	[Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0, FreezePositionY = 4, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeAll = 126
+		FreezePositionY = 4, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeAll = 126
 	}
 
 	// No gravity and no collision response: velocity alone moves the body.
