@@ -122,7 +122,7 @@ public class Player
 	public void PrintScreen ()
 	{
 		Flush ();
-		output.WriteLine ("screen:");
+		output.WriteLine (Screen.lockCursor ? "screen (cursor locked):" : "screen:");
 		foreach (Drawn d in Engine.Gui)
 			output.WriteLine (FormattableString.Invariant (
 				$"  {d.Kind} {d.Content} at {d.Rect.x / Screen.width:0.000} {d.Rect.y / Screen.height:0.000} size {d.Rect.width / Screen.width:0.000} {d.Rect.height / Screen.height:0.000}"));

@@ -73,6 +73,7 @@ namespace UnityEngine
 		{
 			int level = nextLevel.Value;
 			nextLevel = null;
+			Active<MonoBehaviour> ().ForEach (Disable);
 			Clear ();
 			Application.loadedLevel = level;
 			Record ("scene: " + level);
@@ -116,6 +117,14 @@ namespace UnityEngine
 			foreach (MonoBehaviour script in scripts)
 				if (Runs (script) && script.started)
 					Call (script, method);
+		}
+
+		// As in Unity, a script hears OnDisable only while it runs: when it is switched off, or when
+		// its object is destroyed or its scene unloaded.
+		internal static void Disable (MonoBehaviour script)
+		{
+			if (Runs (script))
+				Call (script, "OnDisable");
 		}
 
 		static bool Runs (MonoBehaviour script) => script && script.gameObject.inScene && script.isActiveAndEnabled;
@@ -183,11 +192,14 @@ namespace UnityEngine
 			if (obj is GameObject o) {
 				foreach (Transform child in o.transform.children.ToList ())
 					DestroyNow (child.gameObject);
+				o.components.OfType<MonoBehaviour> ().ToList ().ForEach (Disable);
 				o.transform.parent = null;
 				objects.Remove (o);
 				o.components.ForEach (Forget);
 				o.destroyed = true;
 			} else if (obj is Component c) {
+				if (c is MonoBehaviour script)
+					Disable (script);
 				c.gameObject.components.Remove (c);
 				Forget (c);
 			}

@@ -158,10 +158,9 @@ namespace UnityEngine
 			get => isEnabled;
 			set
 			{
-				bool disabling = isEnabled && !value;
+				if (!value && this is MonoBehaviour script)
+					Engine.Disable (script);
 				isEnabled = value;
-				if (disabling && this is MonoBehaviour script)
-					Engine.Call (script, "OnDisable");
 			}
 		}
 		internal bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;

@@ -182,9 +182,18 @@ public class LevelTests : Playing
 		player.Tap (0.508f, 0.565f);
 		Assert.Equal (2, Application.loadedLevel);
 		Assert.Equal ("scene: 2", Engine.Output.Last ());
+	}
+
+	// MouseLock frees the cursor when its scene is unloaded.
+	[Fact]
+	public void ThePauseMenuButtonLeavesTheLevelWithTheCursorFree ()
+	{
+		player.Load ("1");
+		Assert.True (Screen.lockCursor);
 		player.Key ("Escape");
 		player.Tap (0.508f, 0.725f);
 		Assert.Equal (0, Application.loadedLevel);
+		Assert.False (Screen.lockCursor);
 	}
 
 	[Fact]
