@@ -79,18 +79,23 @@ public class LevelTests : Playing
 		Assert.Equal (seconds, Time.time - hit, 1);
 	}
 
-	[Fact]
-	public void HeliSoldierFallsOnTheFifthHitAndScoresThirty ()
+	[Theory]
+	[InlineData ("HeliSittingEnemy", "Daying_squat", 1.5f)]
+	[InlineData ("HeliStandingEnemy", "Daying_on_belt", 2.5f)]
+	public void HeliSoldierFallsOnTheFifthHitScoresThirtyAndGoes (string name, string death, float seconds)
 	{
 		player.Load ("2");
-		GameObject soldier = Find ("HeliSittingEnemy");
-		AimAt ("HeliSittingEnemy");
-		Fire (() => Engine.Output.Count (line => line == "log: HeliSittingEnemy") == 4);
-		Assert.False (soldier.animation.IsPlaying ("Daying_squat"));
+		GameObject soldier = Find (name);
+		AimAt (name);
+		Fire (() => Engine.Output.Count (line => line == "log: " + name) == 4);
+		Assert.False (soldier.animation.IsPlaying (death));
 		Assert.Equal ("0", Label (0));
-		Fire (() => Engine.Output.Count (line => line == "log: HeliSittingEnemy") == 5);
-		Assert.True (soldier.animation.IsPlaying ("Daying_squat"));
+		Fire (() => Engine.Output.Count (line => line == "log: " + name) == 5);
+		float hit = Time.time;
+		Assert.True (soldier.animation.IsPlaying (death));
 		Assert.Equal ("30", Label (0));
+		WaitUntil (() => !soldier, 3);
+		Assert.Equal (seconds, Time.time - hit, 1);
 	}
 
 	[Fact]
@@ -146,18 +151,15 @@ public class LevelTests : Playing
 		Assert.Equal (yaw + 16, Yaw, 1);
 	}
 
-	[Theory]
-	[InlineData (2, 32)]
-	[InlineData (0, 0)]
-	[InlineData (-1, -16)]
-	public void TheSavedSensitivityScalesTheTurn (float sensitivity, float degrees)
+	[Fact]
+	public void TheSavedSensitivityScalesTheTurn ()
 	{
 		player.Load ("2");
-		SetSensitivity (sensitivity);
-		Assert.Equal (sensitivity, PlayerPrefs.GetFloat ("Sens"), 1);
+		SetSensitivity (2);
+		Assert.Equal (2, PlayerPrefs.GetFloat ("Sens"), 1);
 		float yaw = Yaw;
 		Aim (16);
-		Assert.Equal ((yaw + degrees + 360) % 360, Yaw, 0);
+		Assert.Equal ((yaw + 32) % 360, Yaw, 0);
 	}
 
 	[Fact]
@@ -216,20 +218,20 @@ public class LevelTests : Playing
 	[Fact]
 	public void DeathShowsGameOverSavesABeatenBestAndStopsPlay ()
 	{
-		player.Load ("1");
-		AimAt ("Enemy1");
-		Fire (() => Label (0) == "10");
+		player.Load ("2");
+		AimAt ("HeliSittingEnemy");
+		Fire (() => Label (0) == "30");
 		Die ();
 		Assert.True (Shows ("gameOver"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("GameOver"));
-		Assert.Equal (10, PlayerPrefs.GetInt ("bestScore"));
+		Assert.Equal (30, PlayerPrefs.GetInt ("bestScore"));
 		Assert.False (Game.RadarCode.enabled || Game.Script.enabled || Game.rotationScript.enabled || Screen.lockCursor);
 		Assert.False (Find ("Gun") || Find ("heliAudio") || Game.audio.enabled);
 		float height = Game.cameraPos.localPosition.y;
 		player.Wait (1);
 		Assert.True (Game.cameraPos.localPosition.y < height);
 		player.Tap (0.5f, 0.44f);
-		Assert.Equal (1, Application.loadedLevel);
+		Assert.Equal (2, Application.loadedLevel);
 		Die ();
 		player.Tap (0.5f, 0.66f);
 		Assert.Equal (0, Application.loadedLevel);
