@@ -22,12 +22,13 @@ public class RadarScript : MonoBehaviour {
 	public virtual void  OnGUI (){
 		float size = Screen.height * 0.3f;
 		float blipSize = size * 0.05f;
+		Quaternion unturn = Quaternion.Euler (0, -transform.eulerAngles.y, 0);
 		GUI.DrawTexture (new Rect (Screen.width - size, 0, size, size), radar);
 		foreach (string enemyTag in enemyTags)
 		{
 			foreach (GameObject enemy in GameObject.FindGameObjectsWithTag (enemyTag))
 			{
-				Vector3 offset = Quaternion.Euler (0, -transform.eulerAngles.y, 0) * (enemy.transform.position - transform.position);
+				Vector3 offset = unturn * (enemy.transform.position - transform.position);
 				offset.y = 0;
 				if (offset.magnitude > range)
 					continue;
