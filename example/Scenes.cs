@@ -159,7 +159,7 @@ public static class Scenes
 	// flame. Without a place it is a prefab.
 	static (GameObject, Transform gun) Soldier (string name, string tag, Vector3? at, Transform parent)
 	{
-		GameObject soldier = at is Vector3 place ? Make (name, parent, place, tag) : Engine.Prefab (name);
+		GameObject soldier = at is Vector3 place ? Make (name, parent, place) : Engine.Prefab (name);
 		soldier.tag = tag;
 		if (at != null)
 			soldier.transform.rotation = Quaternion.LookRotation (new Vector3 (PlayerAt.x - at.Value.x, 0, PlayerAt.z - at.Value.z));
