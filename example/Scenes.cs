@@ -78,7 +78,7 @@ public static class Scenes
 
 	static void LevelTwo ()
 	{
-		GameObject heli = Target ("EnemyHeli", -30, 60, 6);
+		GameObject heli = Target ("EnemyHeli", -30, 40, 6);
 		heli.GetComponent<BoxCollider> ().size = new Vector3 (3, 2, 6);
 		Gunner (null, Inactive (Make ("enemyHeliSmoke", heli.transform)));
 		heli.AddComponent<AudioSource> ();

@@ -31,11 +31,10 @@ public class HeliAI : MonoBehaviour {
 		Vector3 dest = (target.position-transform.position);
 		// Subtracting verticalDistance aims that far below the target's height.
 		dest.y -= verticalDistance;
-		// Vector3.Min works per axis, so each axis takes the smaller of a fraction of the
-		// remaining distance and a speed-capped step. For example, dest (10,0,0), deltaTime 0.02
-		// and speed 5 give (0.2,0,0) against (0.1,0,0), so the step is 0.1. On a negative axis Min
-		// picks the larger negative step.
-		transform.position = transform.position + Vector3.Min(dest*Time.deltaTime, dest.normalized*maxMovementSpeed*Time.deltaTime);
+		// The step is a fraction of the remaining distance, cut to the speed-capped length along
+		// the same line. For example, dest (10,0,0), deltaTime 0.02 and speed 5 give (0.2,0,0)
+		// against a cap of 0.1, so the step is 0.1, whichever way dest points.
+		transform.position = transform.position + Vector3.ClampMagnitude(dest*Time.deltaTime, maxMovementSpeed*Time.deltaTime);
 	}
 	public virtual void  heliReadyToFly (){
 		heliArrival=false;

@@ -31,9 +31,9 @@ public class HeliAI2 : MonoBehaviour {
 	public virtual void  Update (){
 		Vector3 dest = (target.position-transform.position);
 		dest.y -= verticalDistance;
-		// Uses the same per-axis Min step as HeliAI, but both candidates are scaled by 0.4, so
+		// Uses the same capped step as HeliAI, but both the step and its cap are scaled by 0.4, so
 		// each frame covers 40 percent of the HeliAI step.
-		transform.position = transform.position + Vector3.Min(dest*Time.deltaTime*0.4f, dest.normalized*maxMovementSpeed*Time.deltaTime*0.4f);
+		transform.position = transform.position + Vector3.ClampMagnitude(dest*Time.deltaTime*0.4f, maxMovementSpeed*Time.deltaTime*0.4f);
 	}
 	public virtual void  heliReadyToFly (){
 		heliArrival = false;

@@ -1,6 +1,6 @@
 /*
  * Flies the helicopter away toward target once enabled, aiming verticalDistance above it, with the
- * same per-axis capped step as HeliAI. heliDepart is reset in Start. HeliScriptInvoke checks this
+ * same speed-capped step as HeliAI. heliDepart is reset in Start. HeliScriptInvoke checks this
  * flag to switch from the arrival script to this one.
  */
 using UnityEngine;
@@ -23,7 +23,7 @@ public class HeliAIReturn : MonoBehaviour {
 	public virtual void  Update (){
 		Vector3 dest = (target.position-transform.position);
 		dest.y += verticalDistance;
-		transform.position = transform.position + Vector3.Min(dest*Time.deltaTime, dest.normalized*maxMovementSpeed*Time.deltaTime);
+		transform.position = transform.position + Vector3.ClampMagnitude(dest*Time.deltaTime, maxMovementSpeed*Time.deltaTime);
 		// Both shared arrival flags are cleared on every frame this script is enabled.
 		HeliAI.heliEnemiesJumpOut = false;
 		HeliScriptInvoke.shouldInstanteH_enemy = false;

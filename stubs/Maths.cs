@@ -39,7 +39,7 @@ namespace UnityEngine
 		public static float Dot (Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
 		public static Vector3 Cross (Vector3 a, Vector3 b) => new (a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		public static Vector3 Scale (Vector3 a, Vector3 b) => new (a.x * b.x, a.y * b.y, a.z * b.z);
-		public static Vector3 Min (Vector3 a, Vector3 b) => new (MathF.Min (a.x, b.x), MathF.Min (a.y, b.y), MathF.Min (a.z, b.z));
+		public static Vector3 ClampMagnitude (Vector3 vector, float maxLength) => vector.magnitude > maxLength ? vector.normalized * maxLength : vector;
 		public static Vector3 Reflect (Vector3 inDirection, Vector3 inNormal) => inDirection - 2 * Dot (inDirection, inNormal) * inNormal;
 		public override string ToString () => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}

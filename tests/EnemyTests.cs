@@ -153,12 +153,14 @@ public class EnemyTests : Playing
 		player.Load ("2");
 		HeliScriptInvoke sequence = Find<HeliScriptInvoke> ("EnemyHeli");
 		HeliSoldierAI[] soldiers = { sequence.heliSittingEnemyScriptOn, sequence.heliStandingEnemy1ScriptOn, sequence.heliStandingEnemy2ScriptOn, sequence.heliStandingEnemy3ScriptOn };
+		float Step () { Vector3 from = sequence.transform.position; player.Frame (); return Vector3.Distance (from, sequence.transform.position); }
 		player.Wait (34.9f);
 		Assert.False (sequence.ArrivingScript.enabled);
 		Assert.Equal (0, Heard ("enemyHeliAudio"));
 		player.Wait (0.2f);
 		Assert.True (sequence.ArrivingScript.enabled);
 		Assert.Equal (1, Heard ("enemyHeliAudio"));
+		Assert.Equal (sequence.ArrivingScript.maxMovementSpeed * Engine.Step, Step (), 4);
 		player.Wait (4.8f);
 		Assert.False (Find ("Passenger(Clone)"));
 		player.Wait (0.2f);
@@ -167,6 +169,7 @@ public class EnemyTests : Playing
 		player.Wait (5);
 		Assert.False (sequence.ArrivingScript.enabled);
 		Assert.True (sequence.DepartingScript.enabled);
+		Assert.Equal (sequence.DepartingScript.maxMovementSpeed * Engine.Step, Step (), 4);
 		Assert.DoesNotContain (soldiers, s => s.enabled);
 		player.Wait (1);
 		Assert.All (soldiers, s => Assert.True (s.enabled));
@@ -184,7 +187,7 @@ public class EnemyTests : Playing
 		Assert.True (HeliAI2.heliArrival);
 		Vector3 from = heli.transform.position, dest = heli.target.position - from;
 		player.Frame ();
-		Vector3 step = Vector3.Min (dest * Engine.Step * 0.4f, dest.normalized * heli.maxMovementSpeed * Engine.Step * 0.4f);
+		Vector3 step = dest.normalized * heli.maxMovementSpeed * Engine.Step * 0.4f;
 		Assert.True (Vector3.Distance (from + step, heli.transform.position) < 1e-4f);
 		player.Wait (5);
 		Assert.False (HeliAI2.heliArrival || HeliAI2.heliEnemiesJumpOut);
