@@ -4,8 +4,8 @@
  * the player while it is farther than attackDist. Inside that range it turns this object to face
  * the player, sets localSpeed to zero, freezes the rigidbody and calls Attack every frame. Attack
  * spawns a short-lived flame and subtracts health when a ray toward the object named Capsule first
- * hits a collider tagged Player. Start must run first, because it sets the animation wrap modes
- * and tempspeed.
+ * hits a collider tagged Player. Start must run first, because it sets the animation wrap modes,
+ * tempspeed and tempconstraints.
  */
 using UnityEngine;
 
@@ -31,9 +31,10 @@ public  class HeliSoldierAttackAI : MonoBehaviour {
 	public Transform model  ;
 	/// <summary>
 	/// Copy of localSpeed saved in Start; Update sets localSpeed to 0 while in range and restores
-	/// it from this copy once the player leaves.
+	/// it from this copy once the player leaves, as it does the rigidbody's constraints.
 	/// </summary>
 	private  float tempspeed  ;
+	private  RigidbodyConstraints tempconstraints  ;
 	public float localSpeed   =   0.8f;
 	public GameManager pauseCheck     ;
 	public GameManager gameManager_var  ;
@@ -46,6 +47,7 @@ public  class HeliSoldierAttackAI : MonoBehaviour {
 
 	public   void  Start ()   {
 	tempspeed  =   localSpeed ;
+	tempconstraints  =   rigidbody.constraints ;
 	
 	(model.animation[moveAnim.name]).wrapMode  =  WrapMode.Loop ;
 	(model.animation[attackAnim.name]).wrapMode  =  WrapMode.Once ;
@@ -128,6 +130,7 @@ if  ( Vector3.Distance(model.position , player.position) <= attackDist   )   {
 	
 	(model.animation[attackAnim.name]).layer  =  -1 ;
 	 localSpeed  =   tempspeed ;
+	 rigidbody.constraints  =   tempconstraints ;
    }
 }
 

@@ -18,6 +18,7 @@ public  class RocketSoldierAI : MonoBehaviour {
 	
 	public float attackDist   =   5 ;
 	private  float tempspeed  ;
+	private  RigidbodyConstraints tempconstraints  ;
 	public float localSpeed   =   9;
     public  AnimationClip moveAnim  ;
 	public AnimationClip attackAnim  ;
@@ -50,6 +51,7 @@ public  class RocketSoldierAI : MonoBehaviour {
 	
    public  void  Start ()   {
 	tempspeed  =   localSpeed ;
+	tempconstraints  =   rigidbody.constraints ;
 	
 	(model.animation[moveAnim.name]).wrapMode  =  WrapMode.Loop ;
 	(model.animation[attackAnim.name]).wrapMode  =  WrapMode.Once ;
@@ -147,6 +149,7 @@ public   void  Update ()   {
 	
 		(model.animation[attackAnim.name]).layer  =  -1 ;
 	 	localSpeed  =   tempspeed ;
+	 	rigidbody.constraints  =   tempconstraints ;
   	 }
 		
 	}

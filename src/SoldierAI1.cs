@@ -24,6 +24,7 @@ public  class SoldierAI1 : MonoBehaviour {
 	public AudioClip zombieAttack2  ;
 	public Transform model  ;
 	private  float tempspeed  ;
+	private  RigidbodyConstraints tempconstraints  ;
 	public float localSpeed   =   0.8f;
 	public GameManager pauseCheck     ;
 	public GameManager gameManager_var  ;
@@ -40,6 +41,7 @@ public  class SoldierAI1 : MonoBehaviour {
 
 public   void  Start ()   {
 	tempspeed  =   localSpeed ;
+	tempconstraints  =   rigidbody.constraints ;
 	
 	(model.animation[moveAnim.name]).wrapMode  =  WrapMode.Loop ;
 	(model.animation[attackAnim.name]).wrapMode  =  WrapMode.Once ;
@@ -125,6 +127,7 @@ if  ( Vector3.Distance(model.position , player.position) <= 20   )   {
 	Blood_Draw=false;
 	(model.animation[attackAnim.name]).layer  =  -1 ;
 	 localSpeed  =   tempspeed ;
+	 rigidbody.constraints  =   tempconstraints ;
   	 }
 		
 	}

@@ -26,6 +26,10 @@ public class EnemyTests : Playing
 		player.Frame ();
 		Assert.Equal (health - 0.089f * shooting, GameManager.MAX_HEALTH, 2);
 		Assert.Equal (stand, soldier.transform.position);
+		Assert.Equal (RigidbodyConstraints.FreezeAll, soldier.rigidbody.constraints);
+		Find ("Player").transform.position += new Vector3 (0, 0, 50);
+		player.Frame ();
+		Assert.Equal (default, soldier.rigidbody.constraints);
 	}
 
 	[Fact]
@@ -69,9 +73,11 @@ public class EnemyTests : Playing
 		WaitUntil (() => ai.localSpeed == 0, 10);
 		Assert.True (Distance (passenger) <= ai.attackDist);
 		Assert.True (passenger.animation.IsPlaying ("attack"));
+		Assert.Equal (RigidbodyConstraints.FreezeAll, passenger.rigidbody.constraints);
 		Find ("Player").transform.position += new Vector3 (0, 0, 50);
 		player.Frame ();
 		Assert.Equal (0.8f, ai.localSpeed);
+		Assert.Equal (default, passenger.rigidbody.constraints);
 	}
 
 	[Fact]
@@ -104,6 +110,10 @@ public class EnemyTests : Playing
 		WaitUntil (() => !Find ("Rocket(Clone)"), 3);
 		WaitUntil (() => Find ("Rocket(Clone)") != null, 11);
 		Assert.Equal (10, Time.time - launched, 1);
+		Assert.Equal (RigidbodyConstraints.FreezeAll, trooper.rigidbody.constraints);
+		Find ("Player").transform.position += new Vector3 (0, 0, 500);
+		player.Frame ();
+		Assert.Equal (default, trooper.rigidbody.constraints);
 	}
 
 	[Fact]
