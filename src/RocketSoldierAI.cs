@@ -2,10 +2,10 @@
  * Drives a rocket soldier. Outside attackDist it turns toward the player and walks; inside that
  * range it stops, freezes its rigidbody and calls Attack every frame. Attack turns the soldier to
  * face the player and starts a repeating call to Anim every ten seconds; isAttackAnimationStart
- * makes sure this starts only once. Anim finds the child named Rocket under the object named
+ * makes sure this starts once in range. Anim finds the child named Rocket under the object named
  * Marine_Troop_RocketGun(Clone), clones it at rocketPostion, pushes the clone forward and
  * subtracts 1 from GameManager.MAX_HEALTH. HideRocket removes a clone two seconds later, and
- * pausing or running out of health cancels the repeat.
+ * pausing, running out of health or the player leaving the range cancels the repeat.
  */
 using UnityEngine;
 
@@ -150,6 +150,8 @@ public   void  Update ()   {
 		(model.animation[attackAnim.name]).layer  =  -1 ;
 	 	localSpeed  =   tempspeed ;
 	 	rigidbody.constraints  =   tempconstraints ;
+	 	CancelInvoke("Anim");
+	 	isAttackAnimationStart = false;
   	 }
 		
 	}

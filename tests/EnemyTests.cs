@@ -95,7 +95,7 @@ public class EnemyTests : Playing
 	}
 
 	[Fact]
-	public void RocketTrooperWalksInThenLaunchesAtOnceAndEveryTenSeconds ()
+	public void RocketTrooperWalksInThenLaunchesAtOnceAndEveryTenSecondsWhileThePlayerIsInRange ()
 	{
 		player.Load ("1");
 		player.Frame ();
@@ -114,6 +114,9 @@ public class EnemyTests : Playing
 		Find ("Player").transform.position += new Vector3 (0, 0, 500);
 		player.Frame ();
 		Assert.Equal (default, trooper.rigidbody.constraints);
+		float health = GameManager.MAX_HEALTH;
+		player.Wait (11);
+		Assert.Equal (health, GameManager.MAX_HEALTH);
 	}
 
 	[Fact]
