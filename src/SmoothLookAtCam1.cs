@@ -110,7 +110,7 @@ public class SmoothLookAtCam1 : MonoBehaviour
     public virtual void calibrateAccelerometer()
     {
         Vector3 accel = iPhoneInput.acceleration;
-        Quaternion rotateQuaternion = Quaternion.FromToRotation(new Vector3(352.1544f, 0.0f, 0.0f), accel);
+        Quaternion rotateQuaternion = Quaternion.FromToRotation(new Vector3(0.0f, 0.0f, -1.0f), accel);
         Matrix4x4 matrix = Matrix4x4.TRS(Vector3.zero, rotateQuaternion, new Vector3(1.0f, 1.0f, 1.0f));
         calibrationMatrix = matrix.inverse;
     }
