@@ -80,6 +80,7 @@ public class Menu : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
+        texBG = (Texture)Resources.Load("texBG", typeof(Texture));
 
         if (PlayerPrefs.GetString("MusicOn") == "False")
         {
