@@ -35,7 +35,6 @@ public class EnemyPointSpawner : MonoBehaviour {
 	// Update is called once per frame
 	public virtual void  Update (){
 		
-		int instNo = Random.Range (0,5);
 		
 		// Each slot is checked on its own, so several enemies killed in the same frame are all
 		// replaced together. GameObject.Find runs on every respawn, and a missing marker makes the

@@ -677,7 +677,6 @@ public class GameManager : MonoBehaviour
 	
 	public virtual void  PlayeHitSound ()
 	{
-		int random = Random.Range (0, 5);
 		
 		audio.PlayOneShot (enemyDeathSound, 20);
 	}

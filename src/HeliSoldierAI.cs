@@ -156,7 +156,6 @@ public class HeliSoldierAI : MonoBehaviour {
 				Vector3 direction =  checkHitByEnemy.transform.position - transform.position;
 				RaycastHit raycastHit;
 				raycastHit = new RaycastHit();		
-				int whichSound = Random.Range(0,5);
 				
 				// The ray goes from this soldier toward Capsule and stops at the first collider,
 				// so anything in between blocks the hit. Attack runs every frame in range, and the

@@ -173,7 +173,6 @@ public   void  Attack ()   {
 	
 	Vector3  detect  =  checkHitByEnemy.transform.position  -  this.transform.position;
 	RaycastHit hitCheck = new RaycastHit ()  ;
-	int randomAttack  =  Random.Range(0,5)   ;
 	
 	// The ray has no length limit, and only the first collider it hits counts, so cover blocks
 	// damage. At 60 fps, 0.08 per hit frame removes 4.8 health per second.

@@ -168,7 +168,6 @@ public   void  Attack ()   {
 	// not player.
 	Vector3  detect  =  checkHitByEnemy.transform.position  -  this.transform.position;
 	RaycastHit hitCheck = new RaycastHit ()  ;
-	int randomAttack  =  Random.Range(0,5)   ;
 	
 	if(Physics.Raycast (this.transform.position  ,detect  , out hitCheck )  && hitCheck.collider.tag =="Player"  )
 	{

@@ -39,7 +39,6 @@ public class TopEnemySpawner : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void  Update (){
-		int instNo = Random.Range (0,5);
 		
 		if(enemyIns1 == null)
 			enemyIns1 = (GameObject)Instantiate (enemy1,GameObject.Find ("Enemy_Origin_pt1").transform.position, Quaternion.identity);
