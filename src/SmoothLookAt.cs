@@ -120,7 +120,7 @@ public class SmoothLookAt : MonoBehaviour
     /// </summary>
     public virtual void LateUpdate()
     {
-        if ((bool)target)
+        if (target)
         {
             if (right)
                 x += 0.7f;

@@ -67,7 +67,7 @@ public class SmoothLookAtCam1 : MonoBehaviour
 
     public virtual void LateUpdate()
     {
-        if ((bool)target)
+        if (target)
         {
 			if (right)
 				x += 0.7f;

@@ -27,7 +27,7 @@ public class Switch : MonoBehaviour
         CameraParachute.SetActive(false);
         CameraPlayer.SetActive(false);
         // Neither of these two cameras is active during this ten-second wait.
-        Invoke("StopSecondCamera", (float)10);
+        Invoke("StopSecondCamera", 10);
     }
 
     public virtual void StopSecondCamera()
