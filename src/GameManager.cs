@@ -488,10 +488,9 @@ public class GameManager : MonoBehaviour
 		if (Physics.Raycast (ray, out hit)) {
 			
 			print (hit.collider.tag);
-			string collidertag = hit.collider.tag;
 			
 			
-			switch (collidertag) {
+			switch (hit.collider.tag) {
 			case "Enemy1":
 				HitEnemy1 ();
 				break;

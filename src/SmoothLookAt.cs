@@ -182,8 +182,7 @@ public class SmoothLookAt : MonoBehaviour
 
     public virtual Vector3 getAccelerometer(Vector3 accelerator)
     {
-        Vector3 accel = calibrationMatrix.MultiplyVector(accelerator);
-        return accel;
+        return calibrationMatrix.MultiplyVector(accelerator);
     }
 
     public virtual void Main()

@@ -118,8 +118,7 @@ public class SmoothLookAtCam1 : MonoBehaviour
 
     public virtual Vector3 getAccelerometer(Vector3 accelerator)
     {
-        Vector3 accel = calibrationMatrix.MultiplyVector(accelerator);
-        return accel;
+        return calibrationMatrix.MultiplyVector(accelerator);
     }
 
     public virtual void Main()
