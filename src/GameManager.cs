@@ -142,7 +142,7 @@ public class GameManager : MonoBehaviour
 		isPause = false;
 
 		bestScore = PlayerPrefs.GetInt ("bestScore");
-		MAX_HEALTH = 1000;
+		MAX_HEALTH = INITIAL_HEALTH;
 		if (PlayerPrefs.GetString ("SoundOn") == "False")
 			AudioListener.volume = 0f;
 		else 
@@ -381,7 +381,7 @@ public class GameManager : MonoBehaviour
 		else
 		{
 			currentHealth=MAX_HEALTH;
-			healthW = ((currentHealth/1000) * btnHealthWidth)*0.81f;
+			healthW = ((currentHealth/INITIAL_HEALTH) * btnHealthWidth)*0.81f;
 		}
 		
 		GUI.DrawTexture (new Rect (btnHealthX, btnHealthY, btnHealthWidth * 1.45f, btnHealthHeight * 1.3f), clockBG);
