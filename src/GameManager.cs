@@ -5,7 +5,7 @@ using System.Collections;
 public class GameManager : MonoBehaviour
 {
 	private int enemiesLeft;
-	private bool army;
+	private bool allEnemiesDead;
 	public Texture levelClear;
 	public Texture pausee;
 	public Texture gameOver;
@@ -179,7 +179,7 @@ public class GameManager : MonoBehaviour
 		PlayerPrefs.SetFloat ("Sens", Sensitivity);
 		if(Application.loadedLevel==1 && levela.GetComponentsInChildren(typeof(BoxCollider)).Length==0)
 		{
-			army=true;
+			allEnemiesDead=true;
 			Debug.Log("All enemies dead");
 		}
 		HeliDestroy();
@@ -249,7 +249,7 @@ public class GameManager : MonoBehaviour
 	
 	public virtual void OnGUI ()
 	{
-		if(army==true)
+		if(allEnemiesDead==true)
 		{
 			PlayerPrefs.SetInt ("LevelClear", 1);
 			Debug.Log("Level Clear Ads");
