@@ -26,7 +26,7 @@ public  class RocketSoldierAI : MonoBehaviour {
 	public AnimationClip IdleAnim  ;
 	private GameObject rocket   ;
 	private GameObject rocketObject   ;
-	private GameObject prefebRL   ;
+	private GameObject rocketClone   ;
 	public GameObject rocketPostion   ;
 	public AudioClip zombieFootStep  ;
 	public AudioClip zombieAttack1  ;
@@ -250,16 +250,16 @@ public   void  Anim ()   {
 				
 				// The clone copies the template's Rigidbody, BoxCollider, tag, trail and scale,
 				// but spawns at rocketPostion.
-				prefebRL=Instantiate(rocketObject , rocketPostion.transform.position,rocketPostion.transform.rotation)as GameObject   ;
+				rocketClone=Instantiate(rocketObject , rocketPostion.transform.position,rocketPostion.transform.rotation)as GameObject   ;
 				// Health drops by 1 on every launch, whether or not the rocket reaches the player.
 				GameManager.MAX_HEALTH -= 1;
 			// The local vector (-10, 100, 500) becomes a world force that is mostly forward,
 			// partly upward and slightly to the left.
 			Vector3 direct= transform.TransformDirection(new Vector3(-10,100,500));
 
-                if(prefebRL.rigidbody)
+                if(rocketClone.rigidbody)
 				{
-					prefebRL.rigidbody.AddForce ( direct  )   ;
+					rocketClone.rigidbody.AddForce ( direct  )   ;
 					model.animation.Stop(moveAnim.name)     ;
 					(model.animation[attackAnim.name]).layer  =  2 ;
 					model.animation.Play(attackAnim.name)     ;
@@ -275,7 +275,7 @@ public   void  Anim ()   {
 			else{
 			
 			
-			Destroy(prefebRL.gameObject);
+			Destroy(rocketClone.gameObject);
 			
 				}
 			
