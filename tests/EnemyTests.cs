@@ -1,4 +1,4 @@
-// J24 to J31: the soldiers, rocket troops, spawners, helicopters and cameras.
+// The soldiers, rocket troops, spawners, helicopters and cameras.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J10 to J23: a level as the player plays it, through GameManager and the player's scripts.
+// A level as the player plays it, through GameManager and the player's scripts.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J1 to J9: the splash, the menu and its cameras.
+// The splash, the menu and its cameras.
 using System.IO;
 using System.Linq;
 using UnityEngine;
